@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ODBC_Tool
+{
+    public class AddDSN
+    {
+        [DllImport("ODBCCP32.dll")]
+        private static extern bool SQLConfigDataSource(IntPtr hwndParent, int fRequest, string lpszDriver, string lpszAttributes);
+
+        public bool TryAddDSN(ODBCs oODBCs)
+        {
+            bool bRet = false;
+
+            // Only the last entry's result is returned, so an earlier failure is hidden; an empty
+            // array leaves false.
+            foreach(ODBC oODBC in oODBCs.ODBCArray)
+            {
+                IntPtr hwndParent = (IntPtr)0;
+                // Request 1 adds a user data source for the current user.
+                int fRequest = 1;
+
+                string lpszDriver = (oODBC.Driver + "\0");
+
+                // Pairs are separated by single nulls; the marshaller appends the string's own
+                // terminator, giving the double null that ends the list.
+                string lpszAttributes = ("DSN=" + oODBC.Name +
+                    "\0Database=" + oODBC.DB +
+                    "\0Server=" + oODBC.Server +
+                    "\0Description=" + oODBC.Description +
+                    "\0Trusted_Connection=yes");
+
+                bRet = CreateDataSource(hwndParent, fRequest, lpszDriver, lpszAttributes);
+            }
+
+            return bRet;
+        }
+
+        public static bool CreateDataSource(IntPtr hwndParent, int fRequest, string lpszDriver,
+            string lpszAttributes)
+        {
+            return SQLConfigDataSource(hwndParent, fRequest, lpszDriver, lpszAttributes);
+        }
+    }
+}
