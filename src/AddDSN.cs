@@ -5,15 +5,14 @@ namespace ODBC_Tool
 {
     public class AddDSN
     {
-        [DllImport("ODBCCP32.dll")]
+        [DllImport("ODBCCP32.dll", CharSet = CharSet.Unicode)]
         private static extern bool SQLConfigDataSource(IntPtr hwndParent, int fRequest, string lpszDriver, string lpszAttributes);
 
         public bool TryAddDSN(ODBCs oODBCs)
         {
-            bool bRet = false;
+            // True only when every entry is added; an empty array leaves false.
+            bool bRet = (oODBCs.ODBCArray.Length > 0);
 
-            // Only the last entry's result is returned, so an earlier failure is hidden; an empty
-            // array leaves false.
             foreach(ODBC oODBC in oODBCs.ODBCArray)
             {
                 IntPtr hwndParent = (IntPtr)0;
@@ -30,7 +29,7 @@ namespace ODBC_Tool
                     "\0Description=" + oODBC.Description +
                     "\0Trusted_Connection=yes");
 
-                bRet = CreateDataSource(hwndParent, fRequest, lpszDriver, lpszAttributes);
+                bRet &= CreateDataSource(hwndParent, fRequest, lpszDriver, lpszAttributes);
             }
 
             return bRet;

@@ -59,7 +59,7 @@ namespace ODBC_Tool
 
                     bool bRet = oAddDSN.TryAddDSN(oODBCs);
 
-                    // Reflects only the last DSN attempted.
+                    // True only when every DSN was added.
                     if (bRet)
                     {
                         Console.WriteLine("DSN added");
@@ -81,9 +81,12 @@ namespace ODBC_Tool
             catch (Exception e)
             {
                 logfile_tw.WriteLine(e.ToString());
-                // Waits for a key so a visible console shows the failure; with -q the window is
-                // hidden and this blocks until input.
-                Console.Read();
+                // Waits for a key so a visible console shows the failure; not with -q, as the
+                // window is hidden.
+                if (!(args.Length > 0 && args[0].ToString() == "-q"))
+                {
+                    Console.Read();
+                }
             }
 
             logfile_tw.Flush();
