@@ -22,12 +22,12 @@ namespace ODBC_Tool
                 string lpszDriver = (oODBC.Driver + "\0");
 
                 // Pairs are separated by single nulls; the marshaller appends the string's own
-                // terminator, giving the double null that ends the list.
+                // terminator after the final null, giving the double null that ends the list.
                 string lpszAttributes = ("DSN=" + oODBC.Name +
                     "\0Database=" + oODBC.DB +
                     "\0Server=" + oODBC.Server +
                     "\0Description=" + oODBC.Description +
-                    "\0Trusted_Connection=yes");
+                    "\0Trusted_Connection=yes\0");
 
                 bRet &= CreateDataSource(hwndParent, fRequest, lpszDriver, lpszAttributes);
             }

@@ -51,9 +51,11 @@ namespace ODBC_Tool
 
                     XmlSerializer xmlSerializer = new XmlSerializer(typeof(ODBCs));
 
-                    FileStream fileStream = new FileStream(sAddXMLFile, FileMode.Open);
-
-                    ODBCs oODBCs = (ODBCs)xmlSerializer.Deserialize(fileStream);
+                    ODBCs oODBCs;
+                    using (FileStream fileStream = new FileStream(sAddXMLFile, FileMode.Open))
+                    {
+                        oODBCs = (ODBCs)xmlSerializer.Deserialize(fileStream);
+                    }
 
                     AddDSN oAddDSN = new AddDSN();
 
