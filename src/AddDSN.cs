@@ -22,7 +22,7 @@ namespace ODBC_Tool
                 string lpszDriver = (oODBC.Driver + "\0");
 
                 // Pairs are separated by single nulls; the marshaller appends the string's own
-                // terminator after the final null, giving the double null that ends the list.
+                // terminator, giving the double null that ends the list.
                 string lpszAttributes = ("DSN=" + oODBC.Name +
                     "\0Database=" + oODBC.DB +
                     "\0Server=" + oODBC.Server +

@@ -83,8 +83,8 @@ namespace ODBC_Tool
             catch (Exception e)
             {
                 logfile_tw.WriteLine(e.ToString());
-                // Waits for a key so a visible console shows the failure; not with -q, as the
-                // window is hidden.
+                // Waits for a key so a visible console shows the failure; with -q the window is
+                // hidden, so it does not wait.
                 if (!(args.Length > 0 && args[0].ToString() == "-q"))
                 {
                     Console.Read();
