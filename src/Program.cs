@@ -20,7 +20,7 @@ namespace ODBC_Tool
             Console.Title = "ODBC Tool";
 
             // Only an exact "-q" first argument hides the window.
-            if (args.Length > 0 && args[0].ToString() == "-q")
+            if (args.Length > 0 && args[0] == "-q")
             {
                 // Found by title, so the title must be set first and stay unique.
                 IntPtr ptrWnd = FindWindow(null, Console.Title);
@@ -35,12 +35,11 @@ namespace ODBC_Tool
             // unlogged and ends the run.
             TextWriter logfile_tw = File.AppendText("ODBCTool.log");
             logfile_tw.WriteLine(Environment.NewLine + DateTime.Now + " - " +
-                System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString());
+                System.Security.Principal.WindowsIdentity.GetCurrent().Name);
 
             try
             {
                 String sAddXMLFile = "Add.xml";
-                String sSettings = "";
 
                 Console.WriteLine("OBDC Tool (c)2008 Fabrikam Ltd");
                 Console.WriteLine("This tool adds any specified DSNs");
@@ -85,7 +84,7 @@ namespace ODBC_Tool
                 logfile_tw.WriteLine(e.ToString());
                 // Waits for a key so a visible console shows the failure; with -q the window is
                 // hidden, so it does not wait.
-                if (!(args.Length > 0 && args[0].ToString() == "-q"))
+                if (!(args.Length > 0 && args[0] == "-q"))
                 {
                     Console.Read();
                 }
