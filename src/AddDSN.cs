@@ -15,7 +15,7 @@ namespace ODBC_Tool
 
             foreach(ODBC oODBC in oODBCs.ODBCArray)
             {
-                IntPtr hwndParent = (IntPtr)0;
+                IntPtr hwndParent = IntPtr.Zero;
                 // Request 1 adds a user data source for the current user.
                 int fRequest = 1;
 
